@@ -47,7 +47,7 @@ namespace Music_Store_WPF_Mockup_New
             songs.Add(new Song("So What", "Miles Davis", 8620, "9:19", "mp3", 128));
             songs.Add(new Song("Stereo Hearts", "Adam Levine", 2500, "5:44", "mp3", 128));
             songs.Add(new Song("(Stronger) What Doesn’t Kill You", "Kelly Clarkson", 3566, "5:44", "wma", 128));
-            songs.Add(new Song("Sugar", "Stanley Turrentine", 1765, "5:30", "mp", 128));
+            songs.Add(new Song("Sugar", "Stanley Turrentine", 1765, "5:30", "mp3", 128));
             songs.Add(new Song("You Know I’m No Good", "Amy Winehouse", 3566, "3:44", "mp3", 192));
             songs.Add(new Song("Voulez Vous", "Abba", 6000, "6:44", "wma", 128));
             songs.Add(new Song("Where Have You Been", "Rihanna", 7000, "6:00", "mp3", 160));
@@ -143,6 +143,10 @@ namespace Music_Store_WPF_Mockup_New
                 {
                     typeFilter.Add("wma");
                 }
+                if (accCheckBox.IsChecked == true)
+                {
+                    typeFilter.Add("acc");
+                }
             }
 
             // The first three characters of the selected bitrate text are parsed, so "128 kbps"
@@ -156,16 +160,16 @@ namespace Music_Store_WPF_Mockup_New
             {
                 // With "Any size" checked, file size is ignored entirely. Only artist, type and
                 // bitrate are tested.
-                if(specificSize && ( (s.Artist.ToLower().IndexOf(artistFilter) >= 0 || artistFilter == String.Empty) && typeFilter.Contains(s.Type) && (s.Bitrate == bitrateFilter + 5 || bitrateFilter == 0)))
+                if(specificSize && ( (s.Artist.ToLower().IndexOf(artistFilter) >= 0 || artistFilter == String.Empty) && typeFilter.Contains(s.Type) && (s.Bitrate == bitrateFilter || bitrateFilter == 0)))
                 {
                     resultList.Add(s);
                 }
                 else if(!specificSize && ( (s.Artist.ToLower().IndexOf(artistFilter) >= 0 || artistFilter == String.Empty)))
                 {
-                    // The selected radio button must match which side of 3000 the size falls on.
-                    // With "Smaller" checked, a 2500 song passes and 3566 fails. With "Larger"
+                    // The selected radio button must match which side of 4000 Kb the size falls on.
+                    // With "Smaller" checked, a 3566 song passes and 5443 fails. With "Larger"
                     // checked, the reverse holds.
-                    if (smallerThan4mb == (s.Size < 3000) && typeFilter.Contains(s.Type))
+                    if (smallerThan4mb == (s.Size < 4000) && typeFilter.Contains(s.Type))
                     {
                         if (s.Bitrate == bitrateFilter || bitrateFilter == 0)
                         {
@@ -250,7 +254,7 @@ namespace Music_Store_WPF_Mockup_New
 
             if (chosenSong != null)
             {
-                TitleTextBox.Text = chosenSong.Title + "abcxyz";
+                TitleTextBox.Text = chosenSong.Title;
                 SongArtistTextBox.Text = chosenSong.Artist;
                 SizeTextBox.Text = chosenSong.Size.ToString();
                 TimeTextBox.Text = chosenSong.Time;
