@@ -27,6 +27,10 @@ namespace Music_Store_WPF_Mockup_New
         public MainWindow()
         {
             InitializeComponent();
+            // The size and time columns start hidden, so ShowColumn may insert them. These are
+            // set here, not where the fields are declared, for the reason told in ShowColumn.
+            sizeFlag = true;
+            timeFlag = true;
             GenerateSongs();
             GetArtists();
         }
@@ -201,13 +205,21 @@ namespace Music_Store_WPF_Mockup_New
                 ShowBitrate.IsEnabled = true;
             }
 
-            // The grid is rebuilt on every search from the menu's check states, which replaces any
-            // columns added or removed by hand before.
+            // The grid is rebuilt on every search from the menu's check states, in the fixed
+            // column order, which replaces any columns added or removed by hand before.
             GridView gv = new GridView();
             gv.Columns.Add(CreateColumn("title"));
             if ((bool)ShowArtist.IsChecked)
             {
                 gv.Columns.Add(CreateColumn("artist"));
+            }
+            if ((bool)ShowSize.IsChecked)
+            {
+                gv.Columns.Add(CreateColumn("size"));
+            }
+            if ((bool)ShowTime.IsChecked)
+            {
+                gv.Columns.Add(CreateColumn("time"));
             }
             if ((bool)ShowType.IsChecked)
             {
@@ -302,11 +314,15 @@ namespace Music_Store_WPF_Mockup_New
 
         private void ShowButton(object sender, RoutedEventArgs e)
         {
-            // Headers are compared in lower case. Only the About item changes any button's
-            // visibility, and other headers are logged.
+            // Headers are compared in lower case. The About and Close items change their
+            // buttons' visibility, and other headers are logged.
             if (((sender as MenuItem).Header as string).ToLower() == "about button")
             {
                 AboutTBButton.Visibility = System.Windows.Visibility.Visible;
+            }
+            else if (((sender as MenuItem).Header as string).ToLower() == "close button")
+            {
+                CloseTBButton.Visibility = System.Windows.Visibility.Visible;
             }
             else
             {
@@ -320,6 +336,10 @@ namespace Music_Store_WPF_Mockup_New
             {
                 AboutTBButton.Visibility = System.Windows.Visibility.Collapsed;
             }
+            else if (((sender as MenuItem).Header as string).ToLower() == "close button")
+            {
+                CloseTBButton.Visibility = System.Windows.Visibility.Collapsed;
+            }
             else
             {
                 Console.WriteLine("Unpexpected button");
@@ -330,7 +350,8 @@ namespace Music_Store_WPF_Mockup_New
         {
             // Checked fires during InitializeComponent for items marked IsChecked in XAML, while
             // SongsListView.View is still null. The flags are false at that point, so nothing is
-            // dereferenced. After that, a column is re-inserted only if HideColumn removed one.
+            // dereferenced. After that, a column is inserted while one is hidden: size and time
+            // start hidden, the others once HideColumn removes them.
             if(artistFlag || sizeFlag || timeFlag || typeFlag || bitrateFlag)
             {
                 string mi = (sender as MenuItem).Header as string;
@@ -340,6 +361,14 @@ namespace Music_Store_WPF_Mockup_New
                     case "Show artist":
                         (SongsListView.View as GridView).Columns.Insert(DecideColumnIndex("artist"), CreateColumn("artist"));
                         artistFlag = false;
+                        break;
+                    case "Show file size":
+                        (SongsListView.View as GridView).Columns.Insert(DecideColumnIndex("size"), CreateColumn("size"));
+                        sizeFlag = false;
+                        break;
+                    case "Show playing time":
+                        (SongsListView.View as GridView).Columns.Insert(DecideColumnIndex("time"), CreateColumn("time"));
+                        timeFlag = false;
                         break;
                     case "Show file type":
                         (SongsListView.View as GridView).Columns.Insert(DecideColumnIndex("type"), CreateColumn("type"));
