@@ -22,7 +22,7 @@ namespace Music_Store_WPF_Mockup_New
         private bool timeFlag = false;
         private bool typeFlag = false;
         private bool bitrateFlag = false;
-        private bool flag = false;
+        private bool songShown = false;
 
         public MainWindow()
         {
@@ -272,15 +272,15 @@ namespace Music_Store_WPF_Mockup_New
                 TimeTextBox.Text = chosenSong.Time;
                 TypeTextBox.Text = chosenSong.Type;
                 BitrateTextBox.Text = chosenSong.Bitrate.ToString();
-                // This flag stops the bubbling calls from the artist and root nodes from wiping
+                // songShown stops the bubbling calls from the artist and root nodes from wiping
                 // the details just filled in.
-                flag = true;
+                songShown = true;
             }
             else
             {
                 // The details are cleared only when no song was shown earlier in this same
                 // bubbling pass.
-                if (!flag)
+                if (!songShown)
                 {
                     TitleTextBox.Text = String.Empty;
                     SongArtistTextBox.Text = String.Empty;
@@ -290,11 +290,11 @@ namespace Music_Store_WPF_Mockup_New
                     BitrateTextBox.Text = String.Empty;
                 }
             }
-            // The root is the last node the event bubbles through, so the flag is reset here.
+            // The root is the last node the event bubbles through, so songShown is reset here.
             // After that, selecting an artist node directly clears the details.
             if (!String.IsNullOrEmpty(header) && header.ToLower() == "music")
             {
-                flag = false;
+                songShown = false;
             }
         }
 
