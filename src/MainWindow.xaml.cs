@@ -126,7 +126,7 @@ namespace Music_Store_WPF_Mockup_New
             // artist.
             string artistFilter = ArtistTextBox.Text.ToLower();
 
-            bool specificSize = (bool)AnySizeRadioButton.IsChecked;
+            bool anySize = (bool)AnySizeRadioButton.IsChecked;
             bool smallerThan4mb = (bool)Smaller4KRadioButton.IsChecked;
             
             List<string> typeFilter = new List<string>();
@@ -164,11 +164,11 @@ namespace Music_Store_WPF_Mockup_New
             {
                 // With "Any size" checked, file size is ignored entirely. Only artist, type and
                 // bitrate are tested.
-                if(specificSize && ( (s.Artist.ToLower().IndexOf(artistFilter) >= 0 || artistFilter == String.Empty) && typeFilter.Contains(s.Type) && (s.Bitrate == bitrateFilter || bitrateFilter == 0)))
+                if(anySize && ( (s.Artist.ToLower().IndexOf(artistFilter) >= 0 || artistFilter == String.Empty) && typeFilter.Contains(s.Type) && (s.Bitrate == bitrateFilter || bitrateFilter == 0)))
                 {
                     resultList.Add(s);
                 }
-                else if(!specificSize && ( (s.Artist.ToLower().IndexOf(artistFilter) >= 0 || artistFilter == String.Empty)))
+                else if(!anySize && ( (s.Artist.ToLower().IndexOf(artistFilter) >= 0 || artistFilter == String.Empty)))
                 {
                     // The selected radio button must match which side of 4000 Kb the size falls on.
                     // With "Smaller" checked, a 3566 song passes and 5443 fails. With "Larger"
