@@ -354,9 +354,9 @@ namespace Music_Store_WPF_Mockup_New
             // start hidden, the others once HideColumn removes them.
             if(artistFlag || sizeFlag || timeFlag || typeFlag || bitrateFlag)
             {
-                string mi = (sender as MenuItem).Header as string;
+                string header = (sender as MenuItem).Header as string;
 
-                switch(mi)
+                switch(header)
                 {
                     case "Show artist":
                         (SongsListView.View as GridView).Columns.Insert(DecideColumnIndex("artist"), CreateColumn("artist"));
@@ -389,9 +389,9 @@ namespace Music_Store_WPF_Mockup_New
         {
             // This handler assumes a GridView already exists. That holds only after a search,
             // which is also when these menu items become enabled.
-            string mi = (sender as MenuItem).Header as string;
+            string header = (sender as MenuItem).Header as string;
 
-            switch (mi)
+            switch (header)
             {
                 case "Show artist":
                     (SongsListView.View as GridView).Columns.RemoveAt(DecideColumnIndex("artist"));
